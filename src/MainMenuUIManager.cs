@@ -37,8 +37,8 @@ public class MainMenuUIManager : MonoBehaviour {
 
 		mainMenu.gameObject.SetActive (true);
 
-		// A stored 1 skips straight to the grid-size panel; ReplayingGame writes 1 again, so this
-		// code never clears the flag.
+		// A stored 1 skips straight to the grid-size panel; ReplayingGame clears the flag, so
+		// only the next main menu skips.
 		if (PlayerPrefs.GetInt ("ReplayPressed") == 1) {
 			ReplayingGame ();
 		}
@@ -204,7 +204,7 @@ public class MainMenuUIManager : MonoBehaviour {
 		mainMenu.gameObject.SetActive (false);
 		selectDetails.gameObject.SetActive (true);
 
-		PlayerPrefs.SetInt ("ReplayPressed", 1);
+		PlayerPrefs.SetInt ("ReplayPressed", 0);
 		PlayerPrefs.Save ();
 	}
 }

@@ -172,8 +172,7 @@ public class AdsInappManager : MonoBehaviour {
 	//for banner ad
 	public void showAdmobBanner(){
 		// Config Admob banner ad
-		string adUnitId = AdmobAndroidBannerID;
-		bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Top);
+		bannerView = new BannerView(AdmobAndroidBannerID, AdSize.SmartBanner, AdPosition.Top);
 
 		// Create an empty ad request.
 		AdRequest requestBanner = new AdRequest.Builder().Build();
@@ -186,9 +185,7 @@ public class AdsInappManager : MonoBehaviour {
 	//load admob fullscreen ad
 	public void loadAdmobInterstitial(){
 
-		string adUnitId = AdmobAndroidInterstitialID;
-
-		interstitial = new InterstitialAd (adUnitId);
+		interstitial = new InterstitialAd (AdmobAndroidInterstitialID);
 
 		AdRequest requestInterstitial = new AdRequest.Builder().Build();
 		interstitial.LoadAd(requestInterstitial);

@@ -46,7 +46,7 @@ public class AdsInappManager : MonoBehaviour {
 		//initialize leadbolt
 		AppTrackerUnitySDK.AppTrackerAndroid.startSession(LeadboltAndroidID);
 
-		//step 1 - initialize Unity Ads
+		//initialize Unity Ads
 		if (Advertisement.isSupported) {
 			Advertisement.Initialize (UnityAndroidID);
 		}

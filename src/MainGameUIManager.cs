@@ -162,11 +162,11 @@ public class MainGameUIManager : MonoBehaviour {
 		GameObject.Find ("SoundManager").GetComponent<SoundManager> ().playSound ();
 
 		//update image selected
-		int curretImage = PlayerPrefs.GetInt ("ImageSelected");
+		int currentImage = PlayerPrefs.GetInt ("ImageSelected");
 		// Keeps ImageSelected within 0 to 29 for thirty pictures. On the last one, Next replays
 		// the same picture.
-		if (curretImage < 29) {
-			PlayerPrefs.SetInt ("ImageSelected", curretImage + 1);
+		if (currentImage < 29) {
+			PlayerPrefs.SetInt ("ImageSelected", currentImage + 1);
 			PlayerPrefs.Save ();
 		}
 

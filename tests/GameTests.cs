@@ -12,14 +12,14 @@ using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// Each test starts the game afresh from the example's scenes, with empty prefs, and plays a job
-// through the example's commands or the components that its scenes hold.
-public class JobTests {
+// Each test starts the game afresh from the example's scenes, with empty prefs, and plays one thing
+// the game does through the example's commands or the components that its scenes hold.
+public class GameTests {
 
 	StringWriter output = new StringWriter ();
 	string prefs = Path.GetTempFileName ();
 
-	public JobTests () {
+	public GameTests () {
 		Console.SetOut (output);
 		Program.Boot (prefs);
 	}

@@ -139,7 +139,7 @@ public class MainMenuUIManager : MonoBehaviour {
 			PlayerPrefs.Save ();
 		}
 
-		// This is 0 if no thumbnail was clicked in this scene.
+		// This is 0 if no thumbnail was clicked in this scene and no replay set it.
 		PlayerPrefs.SetInt ("ImageSelected", imgCounter);
 		PlayerPrefs.Save ();
 
@@ -203,6 +203,11 @@ public class MainMenuUIManager : MonoBehaviour {
 
 		mainMenu.gameObject.SetActive (false);
 		selectDetails.gameObject.SetActive (true);
+
+		// The picture being replayed stays selected, or BeginGamePressed would store 0 over it.
+		thumbnailBorders [imgCounter].gameObject.SetActive (false);
+		imgCounter = PlayerPrefs.GetInt ("ImageSelected");
+		thumbnailBorders [imgCounter].gameObject.SetActive (true);
 
 		PlayerPrefs.SetInt ("ReplayPressed", 0);
 		PlayerPrefs.Save ();

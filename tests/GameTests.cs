@@ -102,11 +102,12 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void ReplayOpensTheGridSizePanelOnceThenTheMainMenu () {
-		Run ("wait 6", "call BeginGamePressed 1", "call WinReplayPressed", "wait 6");
+	public void ReplayOpensTheGridSizePanelOnceForTheSamePictureThenTheMainMenu () {
+		Run ("wait 6", "call ThumbnailClicked 4", "call BeginGamePressed 1", "call WinReplayPressed", "wait 6");
 		Assert.True (Shown ("SelectDetails"));
 		Assert.False (Shown ("MainMenu"));
 		Run ("call BeginGamePressed 1", "call MainMenuClicked", "wait 6");
+		Assert.Equal (4, PlayerPrefs.GetInt ("ImageSelected"));
 		Assert.True (Shown ("MainMenu"));
 		Assert.False (Shown ("SelectDetails"));
 	}

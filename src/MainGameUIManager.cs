@@ -72,7 +72,7 @@ public class MainGameUIManager : MonoBehaviour {
 			restartButton.GetComponent<Animation> ().Play ("RestartSlideIn");
 			mainMenuButton.GetComponent<Animation> ().Play ("MenuSlideIn");
 			musicButton.GetComponent<Animation> ().Play ("MusicSlideIn");
-			menuButton.GetComponent<RectTransform> ().transform.rotation = new Quaternion (0, 0, 0, 0);
+			menuButton.GetComponent<RectTransform> ().transform.rotation = Quaternion.identity;
 		}
 
 	}

@@ -132,6 +132,10 @@ namespace UnityEngine {
 			this.z = z;
 			this.w = w;
 		}
+
+		public static Quaternion identity {
+			get { return new Quaternion (0, 0, 0, 1); }
+		}
 	}
 
 	public static class Random {
